@@ -1,0 +1,22 @@
+namespace ChartboostSDK {
+
+	/// <summary>
+	/// Level categories reported to Chartboost.
+	/// </summary>
+	public enum CBLevelType {
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5,
+	}
+
+	/// <summary>
+	/// How ads treat the status bar.
+	/// </summary>
+	public enum CBStatusBarBehavior {
+		Ignore = 0,
+		RespectButtons = 1,
+		Respect = 2,
+	}
+}
