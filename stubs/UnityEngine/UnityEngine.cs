@@ -150,6 +150,8 @@ namespace UnityEngine {
 	public static class Engine {
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly List<(IEnumerator routine, float at)> coroutines = new List<(IEnumerator, float)> ();
+		// Kept exact, so that frames of 0.1 s add up to whole seconds.
+		static decimal clock;
 
 		/// <summary>
 		/// One frame: advances Time.time by seconds times Time.timeScale, calls Start once and then
@@ -157,7 +159,8 @@ namespace UnityEngine {
 		/// coroutine whose wait has passed.
 		/// </summary>
 		public static void Step (float seconds) {
-			Time.time += seconds * Time.timeScale;
+			clock += (decimal) seconds * (decimal) Time.timeScale;
+			Time.time = (float) clock;
 			foreach (GameObject g in objects.Where (g => g.activeInHierarchy).ToList ())
 				foreach (MonoBehaviour b in g.Components.OfType<MonoBehaviour> ().Where (b => b.enabled)) {
 					if (!b.started) {
