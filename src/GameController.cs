@@ -330,7 +330,7 @@ public class GameController : MonoBehaviour {
 			Time.timeScale = 1;
 			RadarSystem.enabled = true;
 
-			StopSounds ();
+			PlaySounds ();
 			GameObject.Find ("LevelFail").GetComponent<AudioSource> ().Stop ();
 		}
 	}

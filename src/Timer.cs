@@ -86,8 +86,8 @@ public class Timer : MonoBehaviour {
 				GameObject.Find ("GameController").GetComponent<GameController> ().OutOfTimeMenu ();
 			}
 
-			// Rolls over at 0. Example: 5:01 ticks to 5:00, which is shown as 4:59.
-			if (seconds == 0) {
+			// Rolls over below 0. Example: 5:01 ticks to 5:00, then to 4:59.
+			if (seconds < 0) {
 				seconds = 59;
 				if (mins > 0) {
 					mins--;
