@@ -199,14 +199,14 @@ public class GameController : MonoBehaviour {
 		if(GameManager.Instance.currentLevel == 1 && Time.timeScale == 0f){
 
 			GameObject[] Buttons = GameObject.Find ("Level1").GetComponent<GameTutorial> ().Inst;
-			bool noandroidActive = false;
+			bool promptActive = false;
 			foreach (GameObject g in Buttons) {
 				if (g.activeSelf) {
-					noandroidActive = true;
+					promptActive = true;
 					break;
 				}
 			} 
-			if (noandroidActive == false) {
+			if (promptActive == false) {
 				Time.timeScale = 1;
 			
 			}
@@ -354,14 +354,14 @@ public class GameController : MonoBehaviour {
 		if(GameManager.Instance.currentLevel == 1 && Time.timeScale == 0f){
 
 			GameObject[] Buttons = GameObject.Find ("Level1").GetComponent<GameTutorial> ().Inst;
-			bool noandroidActive = false;
+			bool promptActive = false;
 			foreach (GameObject g in Buttons) {
 				if (g.activeSelf) {
-					noandroidActive = true;
+					promptActive = true;
 					break;
 				}
 			} 
-			if (noandroidActive == false) {
+			if (promptActive == false) {
 				Time.timeScale = 1;
 
 			}
