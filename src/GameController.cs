@@ -314,8 +314,8 @@ public class GameController : MonoBehaviour {
 
 		GameObject.Find ("Click").GetComponent<AudioSource> ().Play ();
 
-		bool isRewardedVideoReady = ConsoliAds.Instance.ShowAdmobInterstitial();
-		if (isRewardedVideoReady) {
+		bool adShown = ConsoliAds.Instance.ShowAdmobInterstitial();
+		if (adShown) {
 			videoPlayed = true;
 		}
 
